@@ -1,0 +1,70 @@
+using UnityEditor;
+using UnityEngine;
+
+public class AnimatedSlideTowardsTarget : AnimatedFromTransformComponent
+{
+
+    [Header("Start/End values are relative to position between this transform and animateToTransform")]
+    public Transform animateToTransform;
+
+    public float slideAcceleration;
+    public float slideFriction;
+
+    private void Update()
+    {
+        Animate(currentPosition);
+    }
+
+    public override void Animate(float newPosition)
+    {
+
+        base.Animate(newPosition + CalculateNextVelocity());
+
+    }
+
+    public float GetSlideDirection()
+    {
+        float targetToAnimateTo = GetAnimationValueFromTransform(animateToTransform);
+
+        return targetToAnimateTo - currentPosition;
+    }
+
+    public float CalculateNextVelocity()
+    {
+        float accel = GetAccelerationForce();
+        return GetVelocity() + accel * Time.deltaTime;
+    }
+
+    public float GetAccelerationForce()
+    {
+        return slideAcceleration * GetSlideDirection() + GetFrictionForce();
+    }
+
+    public float GetFrictionForce()
+    {
+        float friction = -GetVelocity() * slideFriction;
+        return friction;
+    }
+
+    protected override float GetAnimationValueFromPosition(Vector3 position)
+    {
+        return base.GetAnimationValueFromPosition(ProjectPositionOnSlideAxis(position));
+    }
+
+    public Vector3 ProjectPositionOnSlideAxis(Vector3 position)
+    {
+        return Vector3.Project(position, endTransform.position - startTransform.position);
+    }
+
+    protected override void OnDrawGizmos()
+    {
+        base.OnDrawGizmos();
+
+        if (!EditorApplication.isPlaying)
+        {
+            Update();
+        }
+
+    }
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BaseCondition : MonoBehaviour
+{
+    public virtual bool Evaluate()
+    {
+        return true;
+    }
+}
