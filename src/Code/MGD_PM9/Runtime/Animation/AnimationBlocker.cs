@@ -19,7 +19,7 @@ public class AnimationBlocker : AnimationArea
             {
 
                 float blockingPosition;
-                if (IsBeforeRange(valBefore))
+                if (IsBeforeOrOnRange(valBefore))
                 {
                     blockingPosition = areaStart;
                 }
