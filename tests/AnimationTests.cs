@@ -60,6 +60,7 @@ public class AnimationTests
 
     [Theory]
     [InlineData(AnimationType.rotate, AnimationAxis.x, 0, 90, 45)]
+    [InlineData(AnimationType.rotate, AnimationAxis.y, -60, 20, 340)]
     [InlineData(AnimationType.translate, AnimationAxis.y, 1, 3, 2)]
     [InlineData(AnimationType.scale, AnimationAxis.z, 1, 0, 0.5f)]
     public void AnimatesByValuesAndReadsPositionBack(AnimationType type, AnimationAxis axis, float startValue, float endValue, float expected)
@@ -169,10 +170,11 @@ public class AnimationTests
         driver.animatedChildren.Add(child);
         Time.deltaTime = 0.1f;
 
+        driver.SetVelocity(1);
         driver.SetAcceleration(1);
         driverObject.SendMessage("Update");
-        Assert.Equal(0.1f, driver.currentPosition, 4);
-        Assert.Equal(0.1f, child.currentPosition, 4);
+        Assert.Equal(0.11f, driver.currentPosition, 4);
+        Assert.Equal(0.11f, child.currentPosition, 4);
 
         driver.SetPosition(0.95f);
         driverObject.SendMessage("Update");
@@ -180,7 +182,7 @@ public class AnimationTests
         Assert.Equal(0, driver.animationVel);
 
         driver.SetAcceleration(0);
-        driver.SetVelocity(-2);
+        driver.SetVelocity(-20);
         driverObject.SendMessage("Update");
         Assert.Equal(0, driver.currentPosition);
         Assert.Equal(0, driver.animationVel);
@@ -363,6 +365,13 @@ public class AnimationTests
         Assert.Equal(new[] { "begin", "update 0.50", "end" }, events);
         Assert.Equal(45, lever.transform.localEulerAngles.x, 2);
         Assert.Equal(15, child.targetTransform.localEulerAngles.z, 2);
+
+        RotatingAnimationDriver rollHandle = AddHandle();
+        rollHandle.axis = AnimationAxis.z;
+        hand.transform.position = Quaternion.Euler(0, 0, 45) * Vector3.up;
+        rollHandle.UpdateInteraction(hand);
+        Assert.Equal(0.5f, rollHandle.currentPosition, 3);
+        Assert.Equal(45, rollHandle.transform.localEulerAngles.z, 2);
     }
 
     [Fact]
@@ -419,7 +428,7 @@ public class AnimationTests
         AnimatedFromValuesComponent animated = AddAnimated<AnimatedFromValuesComponent>("Preview", AnimationType.rotate, AnimationAxis.y, 0, 90);
         GameObject preview = animated.gameObject;
         AnimationDriver driver = preview.AddComponent<AnimationDriver>();
-        driver.SetVelocity(0.1f);
+        driver.SetVelocity(1);
         AnimatedSlideTowardsTarget slide = AddSlide(preview);
         slide.animationAreas.Add(preview.AddComponent<AnimationArea>());
         Time.deltaTime = 0.1f;

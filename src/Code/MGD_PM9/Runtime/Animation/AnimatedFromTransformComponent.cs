@@ -1,4 +1,6 @@
+#if UNITY_EDITOR
 using UnityEditor;
+#endif
 using UnityEngine;
 
 public class AnimatedFromTransformComponent : BaseAnimatedComponent
@@ -89,6 +91,7 @@ public class AnimatedFromTransformComponent : BaseAnimatedComponent
         return Vector3.Lerp(startTransform.localScale, endTransform.localScale, position);
     }
 
+#if UNITY_EDITOR
     protected virtual void OnDrawGizmos()
     {
 
@@ -118,5 +121,6 @@ public class AnimatedFromTransformComponent : BaseAnimatedComponent
         }
 
     }
+#endif
 
 }

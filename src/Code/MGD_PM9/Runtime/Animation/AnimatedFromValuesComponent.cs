@@ -1,4 +1,6 @@
+#if UNITY_EDITOR
 using UnityEditor;
+#endif
 using UnityEngine;
 
 public class AnimatedFromValuesComponent : BaseAnimatedComponent
@@ -95,7 +97,10 @@ public class AnimatedFromValuesComponent : BaseAnimatedComponent
 
     public override float GetAnimationValueFromTransform()
     {
-        return Mathf.InverseLerp(startValue, endValue, GetTrackedTransformAnimationPosition());
+        float trackedPosition = GetTrackedTransformAnimationPosition();
+        //Euler angles read back from 0 to 360: take the turn nearest the middle of the start/end range
+        if (animationType == AnimationType.rotate) trackedPosition -= 360 * (float)System.Math.Round((trackedPosition - (startValue + endValue) / 2) / 360);
+        return Mathf.InverseLerp(startValue, endValue, trackedPosition);
     }
 
     /// <summary>
@@ -108,6 +113,7 @@ public class AnimatedFromValuesComponent : BaseAnimatedComponent
         return Mathf.Lerp(startValue, endValue, position);
     }
 
+#if UNITY_EDITOR
     private void OnDrawGizmos()
     {
         if (!drawGizmos) return;
@@ -149,5 +155,6 @@ public class AnimatedFromValuesComponent : BaseAnimatedComponent
         }
 
     }
+#endif
 
 }

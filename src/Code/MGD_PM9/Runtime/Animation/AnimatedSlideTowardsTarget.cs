@@ -1,4 +1,6 @@
+#if UNITY_EDITOR
 using UnityEditor;
+#endif
 using UnityEngine;
 
 public class AnimatedSlideTowardsTarget : AnimatedFromTransformComponent
@@ -56,6 +58,7 @@ public class AnimatedSlideTowardsTarget : AnimatedFromTransformComponent
         return Vector3.Project(position, endTransform.position - startTransform.position);
     }
 
+#if UNITY_EDITOR
     protected override void OnDrawGizmos()
     {
         base.OnDrawGizmos();
@@ -66,5 +69,6 @@ public class AnimatedSlideTowardsTarget : AnimatedFromTransformComponent
         }
 
     }
+#endif
 
 }

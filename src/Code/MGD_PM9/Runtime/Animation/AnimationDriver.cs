@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+#if UNITY_EDITOR
 using UnityEditor;
+#endif
 using UnityEngine;
 
 public class AnimationDriver : MonoBehaviour
@@ -35,7 +37,7 @@ public class AnimationDriver : MonoBehaviour
     private void UpdateVelocity()
     {
         animationVel += animationAccel * Time.deltaTime;
-        currentPosition += animationVel;
+        currentPosition += animationVel * Time.deltaTime;
 
         if (currentPosition <= 0)
         {
@@ -76,6 +78,7 @@ public class AnimationDriver : MonoBehaviour
         animationAccel = a;
     }
 
+#if UNITY_EDITOR
     private void OnDrawGizmos()
     {
         if (!EditorApplication.isPlaying)
@@ -83,4 +86,5 @@ public class AnimationDriver : MonoBehaviour
             Update();
         }
     }
+#endif
 }

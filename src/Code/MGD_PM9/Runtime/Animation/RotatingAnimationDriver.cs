@@ -47,7 +47,7 @@ public class RotatingAnimationDriver : ControllerInputInteractable
         base.UpdateInteraction(hand);
 
         Vector3 vectorToHand = Vector3.ProjectOnPlane(hand.transform.position - rotatingTransform.position, GetAxisOfRotation());
-        Vector3 forwardVector = Vector3.ProjectOnPlane(rotatingTransform.forward, GetAxisOfRotation());
+        Vector3 forwardVector = Vector3.ProjectOnPlane(axis == AnimationAxis.z ? rotatingTransform.up : rotatingTransform.forward, GetAxisOfRotation());
 
         float angle = SignedAngleBetween(forwardVector, vectorToHand, GetAxisOfRotation());
 
