@@ -33,8 +33,7 @@ public class AnimatedSlideTowardsTarget : AnimatedFromTransformComponent
 
     public float CalculateNextVelocity()
     {
-        float accel = GetAccelerationForce();
-        return GetVelocity() + accel * Time.deltaTime;
+        return GetVelocity() + GetAccelerationForce() * Time.deltaTime;
     }
 
     public float GetAccelerationForce()
@@ -44,8 +43,7 @@ public class AnimatedSlideTowardsTarget : AnimatedFromTransformComponent
 
     public float GetFrictionForce()
     {
-        float friction = -GetVelocity() * slideFriction;
-        return friction;
+        return -GetVelocity() * slideFriction;
     }
 
     protected override float GetAnimationValueFromPosition(Vector3 position)

@@ -87,8 +87,7 @@ public class RotatingAnimationDriver : ControllerInputInteractable
     {
         float angle = Vector3.Angle(a, b);
         float sign = Mathf.Sign(Vector3.Dot(n, Vector3.Cross(a, b)));
-        float signed_angle = angle * sign;
-        return signed_angle;
+        return angle * sign;
     }
 
     private void HandleRotationClamping()
