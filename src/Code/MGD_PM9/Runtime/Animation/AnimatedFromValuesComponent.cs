@@ -127,21 +127,21 @@ public class AnimatedFromValuesComponent : BaseAnimatedComponent
             if (animationAxis == AnimationAxis.x)
             {
 
-                Vector3 endPosition = Quaternion.AngleAxis(startValue, targetTransform.right) * targetTransform.parent.up;
-                Handles.DrawSolidArc(targetTransform.position, targetTransform.right, endPosition, Mathf.Abs(endValue - startValue), 0.2f);
+                Vector3 startDirection = Quaternion.AngleAxis(startValue, targetTransform.right) * targetTransform.parent.up;
+                Handles.DrawSolidArc(targetTransform.position, targetTransform.right, startDirection, Mathf.Abs(endValue - startValue), 0.2f);
 
             } else if (animationAxis == AnimationAxis.y)
             {
 
-                Vector3 endPosition = Quaternion.AngleAxis(startValue, targetTransform.up) * targetTransform.parent.forward;
-                Handles.DrawSolidArc(targetTransform.position, targetTransform.up, endPosition, Mathf.Abs(endValue - startValue), 0.2f);
+                Vector3 startDirection = Quaternion.AngleAxis(startValue, targetTransform.up) * targetTransform.parent.forward;
+                Handles.DrawSolidArc(targetTransform.position, targetTransform.up, startDirection, Mathf.Abs(endValue - startValue), 0.2f);
 
 
             }
             else if (animationAxis == AnimationAxis.z)
             {
-                Vector3 endPosition = Quaternion.AngleAxis(startValue, targetTransform.forward) * targetTransform.parent.up;
-                Handles.DrawSolidArc(targetTransform.position, targetTransform.forward, endPosition, Mathf.Abs(endValue - startValue), 0.2f);
+                Vector3 startDirection = Quaternion.AngleAxis(startValue, targetTransform.forward) * targetTransform.parent.up;
+                Handles.DrawSolidArc(targetTransform.position, targetTransform.forward, startDirection, Mathf.Abs(endValue - startValue), 0.2f);
 
             }
 
